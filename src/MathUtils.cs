@@ -105,9 +105,9 @@ namespace jumpship {
                 distance = -b / (2.0f * a);
                 return oneIntersection;
             } else {
-                // Uses the + root, the larger t, which is the far crossing when both are ahead;
-                // distance can be negative when the sphere lies behind the origin.
-                distance = (Mathf.Sqrt(determinate) - b) / (2.0f * a);   //Closest intersection - Add: -Sqrt(determinate) for the second intersection point
+                // Uses the - root, the smaller t, which is the near crossing; distance is negative
+                // when the origin is inside the sphere or the sphere lies behind it.
+                distance = (-Mathf.Sqrt(determinate) - b) / (2.0f * a);   //Closest intersection - Add: +Sqrt(determinate) for the second intersection point
                 return twoIntersections;
             }
         }
@@ -293,10 +293,9 @@ namespace jumpship {
         }
 
         public static float CheapSin(float x) {
-            // Wraps x into one period by subtracting whole multiples of tau; the cast truncates
-            // toward zero, so negative x stays in (-tau, 0] and the cubic is then evaluated
-            // outside its fitted range.
-            x = (x - (tau * (int)(x / tau)));
+            // Wraps x into [0, tau) by subtracting whole multiples of tau, rounded down so that
+            // negative x wraps too.
+            x = (x - (tau * Mathf.Floor(x / tau)));
             // Cubic with roots at 0, pi and tau, so it is zero where sine is zero; flatsin scales
             // the peak near pi/2 to about 1 (0.0838 * 1.571 * -1.571 * -4.712 is about 0.97).
             return flatsin * x * (x - pi) * (x - tau);

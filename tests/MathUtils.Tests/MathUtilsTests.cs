@@ -4,6 +4,7 @@ using Xunit;
 namespace jumpship.Tests {
     public class MathUtilsTests {
         static readonly Quaternion id = Quaternion.AngleAxis(0, Vector3.up);
+        const float pi = 3.14159274f;
 
         static void Near(float expected, float actual) {
             Assert.Equal(expected, actual, 1e-4f);
@@ -45,6 +46,17 @@ namespace jumpship.Tests {
             Near(-45, MathUtils.SignedAngle(Vector3.zero, look, new Vector3(1, 0, 1)));
             Near(45, MathUtils.SignedAngle(Vector3.zero, look, new Vector3(-1, 0, 1)));
             Near(90, MathUtils.AngleIgnoreY(new Vector3(1, 5, 0), new Vector3(0, -3, 1)));
+        }
+
+        [Fact]
+        public void RayIntersectsSphere_GivesTheNearCrossing() {
+            float distance;
+            Assert.Equal(2, MathUtils.RayIntersectsSphere(new Ray(new Vector3(0, 0, -10), Vector3.forward), Vector3.zero, 1, out distance));
+            Near(9, distance);
+            Assert.Equal(0, MathUtils.RayIntersectsSphere(new Ray(new Vector3(0, 0, -10), Vector3.up), Vector3.zero, 1, out distance));
+            Assert.Equal(Mathf.Infinity, distance);
+            Assert.Equal(1, MathUtils.RayIntersectsSphere(new Ray(new Vector3(1, 0, -10), Vector3.forward), Vector3.zero, 1, out distance));
+            Near(10, distance);
         }
 
         [Fact]
@@ -100,6 +112,18 @@ namespace jumpship.Tests {
             Near(400, MathUtils.ClampAngle(400, 0, 720));
             Near(0, MathUtils.ClampAngle(720, 0, 360));
             Near(320, MathUtils.ClampAngle(-400, 0, 720));
+        }
+
+        [Fact]
+        public void CheapSin_FollowsSineOverEveryPeriod() {
+            float halfPi = pi / 2;
+            Near(0, MathUtils.CheapSin(0));
+            Near(0, MathUtils.CheapSin(pi));
+            Near(1, MathUtils.CheapSin(1.3278f));
+            Near(0.9743f, MathUtils.CheapSin(halfPi));
+            Near(0.9743f, MathUtils.CheapSin(halfPi + 2 * pi));
+            Near(-0.9743f, MathUtils.CheapSin(-halfPi));
+            Near(-0.9743f, MathUtils.CheapSin(3 * halfPi));
         }
 
         [Fact]
