@@ -37,8 +37,7 @@ namespace jumpship {
         }
 
         public static float Vec3Dot(Vector3 u, Vector3 v) {
-            float dot = v.x * u.x + v.y * u.y + v.z * u.z;
-            return dot;
+            return v.x * u.x + v.y * u.y + v.z * u.z;
         }
 
         public static float Vec3DotIgnoreY(Vector3 u, Vector3 v) {
