@@ -97,16 +97,16 @@ namespace jumpship {
 
             // Quadratic discriminant for |origin + t*dir - center|^2 = r^2; negative means the
             // line misses, zero means it only touches.
-            float determinate = b * b - 4 * a * c;
-            if (determinate < 0f) {
+            float discriminant = b * b - 4 * a * c;
+            if (discriminant < 0f) {
                 return noIntersections;    //Complex solutions, doesn't intersect
-            } else if (determinate == 0f) {    //Tangent to the sphere, touching in a single point.
+            } else if (discriminant == 0f) {    //Tangent to the sphere, touching in a single point.
                 distance = -b / (2.0f * a);
                 return oneIntersection;
             } else {
                 // Uses the - root, the smaller t, which is the near crossing; distance is negative
                 // when the origin is inside the sphere or the sphere lies behind it.
-                distance = (-Mathf.Sqrt(determinate) - b) / (2.0f * a);   //Closest intersection - Add: +Sqrt(determinate) for the second intersection point
+                distance = (-Mathf.Sqrt(discriminant) - b) / (2.0f * a);   //Closest intersection - Add: +Sqrt(discriminant) for the second intersection point
                 return twoIntersections;
             }
         }
