@@ -262,10 +262,10 @@ namespace jumpship {
         }
 
         public static float ClampAngle(float angle, float min, float max) {
-            float halfWidth = ((min + max) / 2f);
+            float center = ((min + max) / 2f);
             // Moves angle to the equivalent value nearest the range centre, for example centre 0
             // and angle 350 give -10.
-            float newCenter = halfWidth + Mathf.DeltaAngle(halfWidth, angle);
+            float newCenter = center + Mathf.DeltaAngle(center, angle);
             float rotationWidth = max - min;
             // Only a range of a full turn or more needs turn counting; below that, DeltaAngle
             // already places angle within 180 of the range centre.
@@ -276,10 +276,10 @@ namespace jumpship {
                 // Counts whole turns between angle and its unwrapped image; the tiny bias in the
                 // sign of steps stops 720 / 360 from truncating to 1.
                 int divided = (int)((steps / 360f) + 0.000001f * SignOrZero(steps));
-                if ((halfWidth - angle) > (halfWidth - min)) {
+                if ((center - angle) > (center - min)) {
                     float halfSteps = (int)((min - angle) / rotationWidth + 1) * rotationWidth;
                     newCenter += halfSteps;
-                } else if ((angle - halfWidth) > (halfWidth - min)) {
+                } else if ((angle - center) > (center - min)) {
                     float halfSteps = (int)((angle - max) / rotationWidth + 1) * rotationWidth;
                     newCenter -= halfSteps;
                 }
